@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ScreenDim : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
