@@ -446,6 +446,7 @@ public class Activation : MonoBehaviour {
 
         public void ConfirmDeActive()
         {
+            DeActive();
         }
 
         public void DeActive()

@@ -596,7 +596,7 @@ public class StartApp : MonoBehaviour
     }
     public  void ResStratLesson()
     {
-
+        CurrentLessonHanderl.ReStratLesson();
     }
     void CloseApp()
     {

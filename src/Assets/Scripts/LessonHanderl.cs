@@ -1642,11 +1642,16 @@ public class LessonHanderl : MonoBehaviour
     public void StopLesson()
 
     {
+        StopingSoundPlayer();
+        VideoPlayer.stop();
     }
     public void ReStratLesson()
 
     {
+        _TraceBoardControlerContaner.gameObject.SetActive(false);
+        SetUpScreen();
 
+        CurrentIDBeforWating = -1;
     }
 
 
