@@ -93,6 +93,8 @@ namespace UnityEngine
             foreach (var r in routines.ToList())
                 if (r.owner.destroyed) routines.Remove(r);
                 else if (r.frame <= frameCount && (r.waiting == null || !r.waiting())) Step(r);
+            // Frames keep to real time while a download is under way, as the player's frames do.
+            if (routines.Any(r => r.body.Current is WWW download && !download.isDone)) System.Threading.Thread.Sleep(1000 / 60);
             frameCount++;
             time += 1f / 60;
             Input.EndFrame();
