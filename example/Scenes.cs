@@ -24,10 +24,11 @@ public static class Scenes
         Player.Scenes["YouTubeList"] = BuildYouTubeList;
     }
 
-    // The editor's event trigger for the end of a drag: calls what the scene binds to it.
-    public class EndDragTrigger : MonoBehaviour, IEndDragHandler
+    // The editor's event trigger for the start and end of a drag: calls what the scene binds to them.
+    public class DragTrigger : MonoBehaviour, IBeginDragHandler, IEndDragHandler
     {
-        public UnityEvent onEndDrag = new UnityEvent();
+        public UnityEvent onBeginDrag = new UnityEvent(), onEndDrag = new UnityEvent();
+        public void OnBeginDrag(PointerEventData eventData) => onBeginDrag.Invoke();
         public void OnEndDrag(PointerEventData eventData) => onEndDrag.Invoke();
     }
 
@@ -226,8 +227,8 @@ public static class Scenes
         video.prevBoutn = Btn("PreviousVideo", videoBox, "Previous video", video.PreVideoClip);
         Check("Loop", videoBox, true, video.EnableLoop);
         video.Vid_Slider = Add<Slider>("VideoSlider", videoBox);
-        var drag = video.Vid_Slider.gameObject.AddComponent<EndDragTrigger>();
-        drag.onEndDrag.AddListener(video.DreagSlider);
+        var drag = video.Vid_Slider.gameObject.AddComponent<DragTrigger>();
+        drag.onBeginDrag.AddListener(video.DreagSlider);
         drag.onEndDrag.AddListener(video.ReleaseSlider);
         lesson.VideoContanir = videoBox;
         lesson.VideoPlayer = video;

@@ -192,6 +192,7 @@ namespace UnityEngine
         }
 
         public bool isDone => download.IsCompleted;
+        internal void Wait() => download.Wait();
         public override bool keepWaiting => !isDone;
         public string text => Encoding.UTF8.GetString(download.Result.bytes);
         public string error => download.Result.error;

@@ -18,7 +18,7 @@ namespace UnityEngine
     {
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         public static readonly List<string> Log = new List<string>();
-        public static bool HasQuit { get; internal set; }
+        public static bool HasQuit { get; set; }
         public static string Scene { get; private set; }
 
         internal static List<GameObject> objects = new List<GameObject>();
@@ -93,8 +93,8 @@ namespace UnityEngine
             foreach (var r in routines.ToList())
                 if (r.owner.destroyed) routines.Remove(r);
                 else if (r.frame <= frameCount && (r.waiting == null || !r.waiting())) Step(r);
-            // Frames keep to real time while a download is under way, as the player's frames do.
-            if (routines.Any(r => r.body.Current is WWW download && !download.isDone)) System.Threading.Thread.Sleep(1000 / 60);
+            // A download under way ends within the frame, so that no frame outruns it.
+            foreach (var r in routines.ToList()) (r.body.Current as WWW)?.Wait();
             frameCount++;
             time += 1f / 60;
             Input.EndFrame();
@@ -213,6 +213,8 @@ namespace UnityEngine
                     break;
                 case "set":
                     var go = Find(pair[0]);
+                    // The user drags the handle to the value: begin-drag handlers run first.
+                    go?.components.OfType<IBeginDragHandler>().ToList().ForEach(h => h.OnBeginDrag(new PointerEventData()));
                     if (go?.GetComponent<Slider>() is Slider slider) slider.value = Number(rest);
                     else if (go?.GetComponent<Scrollbar>() is Scrollbar bar) bar.value = Number(rest);
                     else Print("No active slider or scrollbar named " + pair[0]);
