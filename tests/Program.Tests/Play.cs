@@ -26,5 +26,6 @@ public static class Play
     public static GameObject Find(string name) => Player.Find(name);
     public static T Get<T>(string name) => Player.Find(name).GetComponent<T>();
     public static string Text(string name) => Get<Text>(name).text;
+    public static bool Shows(string text) => Player.Show().Split('\n').Any(line => line.EndsWith(": " + text));
     public static bool Logged(string text) => Player.Log.Any(line => line.Contains(text));
 }
