@@ -9,7 +9,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
     public abstract class UnityEventBase
     {
@@ -44,11 +43,7 @@ namespace UnityEngine.Events
         public void Invoke(T0 arg0) => Fire(arg0);
     }
 
-    public class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2> call) => Add(call);
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2) => Fire(arg0, arg1, arg2);
-    }
+    public class UnityEvent<T0, T1, T2> : UnityEventBase { }
 }
 
 namespace UnityEngine.EventSystems
