@@ -62,6 +62,11 @@ namespace UnityEngine
         // Builds the named scene at once, as the player does at its start.
         public static void Load(string scene)
         {
+            if (!Scenes.TryGetValue(scene, out var build))
+            {
+                Print($"Error: Scene '{scene}' couldn't be loaded because it has not been added to the build settings");
+                return;
+            }
             foreach (var go in objects)
             {
                 go.destroyed = true;
@@ -72,7 +77,7 @@ namespace UnityEngine
             routines = new List<Routine>();
             Resources.prefabs.Clear();
             Scene = scene;
-            Scenes[scene]();
+            build();
         }
 
         static bool Live(MonoBehaviour b) => !b.destroyed && b.gameObject.activeInHierarchy;

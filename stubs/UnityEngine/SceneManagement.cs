@@ -5,10 +5,6 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
-        {
-            if (Player.Scenes.ContainsKey(sceneName)) Player.sceneToLoad = sceneName;
-            else Player.Print($"Error: Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings");
-        }
+        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Player.sceneToLoad = sceneName;
     }
 }
