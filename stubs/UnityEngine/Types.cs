@@ -76,7 +76,7 @@ namespace UnityEngine
         // A per-user folder, as Unity's on Linux; tests may point it elsewhere.
         public static string persistentDataPath
         {
-            get => Directory.CreateDirectory(dataFolder ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity3d", "DefaultCompany", productName)).FullName;
+            get => Directory.CreateDirectory(dataFolder ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "unity3d", "DefaultCompany", productName)).FullName;
             set => dataFolder = value;
         }
 
