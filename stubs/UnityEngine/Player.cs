@@ -163,9 +163,10 @@ namespace UnityEngine
             objects.Remove(go);
         }
 
-        // The scene's active objects, parents before children, in the order they were made.
+        // The scene's shown objects, parents before children, in the order they were made; one that
+        // is not active, or is scaled to zero, hides its children with it.
         static IEnumerable<GameObject> Active(IEnumerable<GameObject> level) =>
-            level.Where(g => g.activeSelf).SelectMany(g => Active(g.transform.children.Select(t => t.gameObject)).Prepend(g));
+            level.Where(g => g.activeSelf && g.transform.localScale.x != 0 && g.transform.localScale.y != 0).SelectMany(g => Active(g.transform.children.Select(t => t.gameObject)).Prepend(g));
 
         static IEnumerable<GameObject> ActiveObjects => Active(objects.Where(g => g.transform.parent == null).ToList()).ToList();
 
@@ -179,6 +180,12 @@ namespace UnityEngine
                 foreach (var text in go.components.OfType<Text>()) screen.AppendLine($"{go.name}: {text.text}");
                 var button = go.GetComponent<Button>();
                 if (button != null) screen.AppendLine($"[{go.name}]" + (button.interactable ? "" : " (disabled)"));
+                var picture = (Object)go.GetComponent<Image>()?.sprite ?? go.GetComponent<RawImage>()?.texture;
+                if (picture != null) screen.AppendLine($"{go.name}: picture {picture.name}");
+                var value = go.GetComponent<Slider>()?.value ?? go.GetComponent<Scrollbar>()?.value;
+                if (value != null) screen.AppendLine($"{go.name}: " + value.Value.ToString(CultureInfo.InvariantCulture));
+                var toggle = go.GetComponent<Toggle>();
+                if (toggle != null) screen.AppendLine($"[{go.name}] " + (toggle.isOn ? "on" : "off"));
             }
             return screen.ToString();
         }

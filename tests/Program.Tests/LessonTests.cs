@@ -245,6 +245,6 @@ public class LessonTests
         Play.Run("click StopVideo");
         Assert.Equal(0, Play.Get<Slider>("VideoSlider").value);
         Press("PreviousParagraph");
-        Assert.Equal(0, Play.Find("LessonVideo").transform.localScale.x);
+        Assert.Null(Play.Find("LessonVideo"));
     }
 }
