@@ -34,7 +34,7 @@ public class InstantiateResources : MonoBehaviour
             {
                 IGammeObject= Instantiate(PrefAppGammeObject, parentObject.transform, false) as GameObject;
             }
-           else if (PrefAppName!="")
+           else if (PrefAppName!="" && Resources.Load(PrefAppPath+PrefAppName) != null)
             {
                 IGammeObject = Instantiate(Resources.Load(PrefAppPath+PrefAppName), parentObject.transform, false) as GameObject;
             }

@@ -70,13 +70,13 @@ public class Itools : MonoBehaviour
 
         List<int> ranList = new List<int>();
 
-        for (int x = 0; x < max; x++)
+        for (int x = mini; x < max; x++)
         {
 
             ranList.Add(x);
         }
 
-        for (int x = 0; x < max; x++)
+        for (int x = 0; x < length; x++)
         {
             int num = ranList[Random.Range(0, ranList.Count)];
             randomList.Add(num);

@@ -16,7 +16,7 @@ using UnityEngine.UI;
 
         int counter;
 
-        List<string> PathesList;
+        List<string> PathesList = new List<string>();
 
         public bool EndOfAllSound;
 

@@ -119,7 +119,7 @@ public class StartApp : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             HandelBack();
         }
@@ -455,7 +455,7 @@ public class StartApp : MonoBehaviour
     {
         Trace("Application in case " + CurrentApplicationCase);
         
-        if (LessonsButtons2DimList[CurrentSelectedUnitID - 1].Count <= 1 && canUloadLesson)
+        if (canUloadLesson && LessonsButtons2DimList[CurrentSelectedUnitID - 1].Count <= 1)
         {
             backLessonsBouttonScreen();
             backToMainScreen_unitsScreen();
@@ -530,7 +530,7 @@ public class StartApp : MonoBehaviour
             Debug.Log(PathFile);
 
 
-            TextAsset _TextAsset  = Resources.Load(PathFile) as TextAsset;
+            TextAsset _TextAsset  = LessonXMLAset = Resources.Load(PathFile) as TextAsset;
             string _Text = _TextAsset.text ;
 
             XDocument xmlDOC = XDocument.Parse(_Text);
@@ -579,7 +579,7 @@ public class StartApp : MonoBehaviour
         }
         catch (Exception e)
         {
-            Trace("No file not Found..");
+            Trace("No file not Found.. " + e.Message);
 
         }
     }

@@ -28,7 +28,8 @@ public class TraceMe : MonoBehaviour
     {
         foreach (Transform child in transform)
         {
-            Button temp_btn = child.gameObject.GetComponentsInChildren<Button>()[0];
+            Button temp_btn = child.gameObject.GetComponentsInChildren<Button>(true)[0];
+            temp_btn.onClick.RemoveAllListeners();
             temp_btn.onClick.AddListener(delegate { TraceMeNow(child.name); });
         }
     }
@@ -38,7 +39,8 @@ public class TraceMe : MonoBehaviour
         foreach (Transform child in transform)
         {
             child.gameObject.SetActive(false);
-            Button temp_btn = child.gameObject.GetComponentsInChildren<Button>()[0];
+            Button temp_btn = child.gameObject.GetComponentsInChildren<Button>(true)[0];
+            temp_btn.onClick.RemoveAllListeners();
             temp_btn.onClick.AddListener(delegate { TraceMeNow(child.name); });
             
         }
@@ -99,7 +101,7 @@ public class TraceMe : MonoBehaviour
     {
         foreach (Transform child in transform)
         {
-            if (child.gameObject.GetComponentsInChildren<PointerOverDetector>()[0].IsMousOver)
+            if (child.gameObject.GetComponentsInChildren<PointerOverDetector>(true)[0].IsMousOver)
             {
                 TraceMeNow(child.gameObject.name);
             }

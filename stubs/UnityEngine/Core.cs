@@ -119,18 +119,18 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
-        public T[] GetComponentsInChildren<T>()
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var found = new List<T>();
-            Collect(this, found, true);
+            Collect(this, found, true, includeInactive);
             return found.ToArray();
         }
 
-        static void Collect<T>(GameObject go, List<T> found, bool self)
+        static void Collect<T>(GameObject go, List<T> found, bool self, bool includeInactive)
         {
-            if (!self && !go.activeInHierarchy) return;
+            if (!self && !includeInactive && !go.activeInHierarchy) return;
             found.AddRange(go.components.OfType<T>());
-            foreach (var child in go.transform.children) Collect(child.gameObject, found, false);
+            foreach (var child in go.transform.children) Collect(child.gameObject, found, false, includeInactive);
         }
     }
 

@@ -115,14 +115,18 @@ namespace UnityEngine
     public static class Input
     {
         internal static readonly System.Collections.Generic.HashSet<KeyCode> keys = new System.Collections.Generic.HashSet<KeyCode>();
-        static bool down, up;
+        static readonly System.Collections.Generic.HashSet<KeyCode> lastFrameKeys = new System.Collections.Generic.HashSet<KeyCode>();
+        static bool down, up, held;
         static float moved;
 
         public static Vector3 mousePosition { get; private set; }
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
         public static bool GetMouseButtonUp(int button) => button == 0 && up;
+        public static bool GetMouseButton(int button) => button == 0 && held;
         public static float GetAxis(string axisName) => axisName == "Mouse X" ? moved : 0;
         public static bool GetKey(KeyCode key) => keys.Contains(key);
+        // A key held over several frames goes down once, in the first of them.
+        public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !lastFrameKeys.Contains(key);
 
         internal static void Mouse(Vector3 position, bool press, bool release)
         {
@@ -130,10 +134,13 @@ namespace UnityEngine
             mousePosition = position;
             down = press;
             up = release;
+            held = press || held && !release;
         }
 
         internal static void EndFrame()
         {
+            lastFrameKeys.Clear();
+            lastFrameKeys.UnionWith(keys);
             keys.Clear();
             down = up = false;
             moved = 0;

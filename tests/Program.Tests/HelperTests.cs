@@ -108,7 +108,8 @@ public class HelperTests
         Assert.Same(Play.Find("BoardArea").transform, resources.IGammeObject.transform.parent);
         resources.PrefAppName = "missing";
         resources.IGammeObject = null;
-        Assert.Throws<System.ArgumentException>(() => resources.InstantiateObj());
+        resources.InstantiateObj();
+        Assert.True(Play.Logged("WARINING WE CAN'T ISTANTIATE: missing"));
     }
 
     [Fact]

@@ -28,12 +28,17 @@ public class LessonTests
     public void UnitsListTheirLessonsAndASingleLessonOpensAtOnce()
     {
         Play.Scene("InterActive0");
+        Play.Run("key Escape");
+        Assert.False(Play.Logged("Exception"));
         Assert.True(Play.Shows("2. Tracing"));
         Assert.Null(Play.Find("LessonCanvas"));
         Play.Run("click 1. Reading");
         Assert.Equal("Reading", Play.Text("UnitName"));
         Assert.True(Play.Shows("2. Questions"));
         Assert.False(Play.Shows("2. Tracing"));
+        // Escape held over three frames goes back one screen.
+        Play.Run("click 1. Letters", "wait 1.7", "key Escape", "key Escape", "key Escape");
+        Assert.True(Play.Shows("2. Questions"));
         Play.Run("click Back");
         Assert.True(Play.Shows("2. Tracing"));
         Assert.False(Play.Shows("1. Letters"));
