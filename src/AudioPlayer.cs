@@ -120,7 +120,8 @@ public class AudioPlayer : MonoBehaviour {
 
     void UpdateSliderValue()
     {
-        playingPosition =TimeSlider.value = auidoSource.time;
+        playingPosition = auidoSource.time;
+        TimeSlider.SetValueWithoutNotify(playingPosition);
     }
 
     void GetValueFronSlider()
@@ -184,11 +185,14 @@ public class AudioPlayer : MonoBehaviour {
             
 
             #region Read And Download web file
+            if (www != null) www.Dispose();
             www = new WWW(PlayListPathes[CurrenSoundID]);
+            ShowLoadingSign();
                        yield return www;
 
             if (!string.IsNullOrEmpty(www.error)) {
                 Debug.Log("Web Sound File not found: " + www.error);
+                HideLoadingSign();
             }
             else
             {
@@ -201,8 +205,7 @@ public class AudioPlayer : MonoBehaviour {
 
             auidoSource.clip = www.GetAudioClip();
 
-            isWatingForDowenload = true;
-            ShowLoadingSign();
+            isWatingForDowenload = string.IsNullOrEmpty(www.error);
             setUpSlider();
 
             setSoundLabe();
@@ -365,6 +368,7 @@ public class AudioPlayer : MonoBehaviour {
             Debug.Log("Called..........PauseSound @: " + playingPosition.ToString());
             playingPosition = auidoSource.time;
             StopingCase();
+            auidoSource.time = playingPosition;
            
         }
     }

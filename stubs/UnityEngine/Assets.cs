@@ -169,7 +169,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         readonly Task<(byte[] bytes, string error)> download;
 
@@ -197,6 +197,7 @@ namespace UnityEngine
         public string text => Encoding.UTF8.GetString(download.Result.bytes);
         public string error => download.Result.error;
         public AudioClip GetAudioClip() => AudioClip.FromWav(download.Result.bytes);
+        public void Dispose() { }
     }
 }
 

@@ -76,6 +76,8 @@ namespace UnityEngine.UI
                 if (clamped != current) { current = clamped; onValueChanged.Invoke(clamped); }
             }
         }
+
+        public void SetValueWithoutNotify(float input) => current = Math.Max(minValue, Math.Min(maxValue, input));
     }
 
     public class Scrollbar : Selectable

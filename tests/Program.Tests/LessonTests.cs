@@ -241,12 +241,15 @@ public class LessonTests
         Assert.Equal("V_3_1", video.clip.name);
         Assert.True(video.isPlaying);
         Assert.False(Play.Get<Button>("NextVideo").interactable);
+        Play.Get<VideoPlayerCont>("LessonVideo").hideOnEnd = true;
         Play.Run("click Pause");
         Assert.False(video.isPlaying);
+        Assert.NotNull(Play.Find("VideoScreen"));
         Play.Run("click Play", "set VideoSlider 0.5", "drag VideoSlider");
         Assert.Equal((long)video.frameCount / 2, video.frame);
         Play.Run("click Loop", "wait 2");
         Assert.False(video.isPlaying);
+        Assert.Null(Play.Find("VideoScreen"));
         Play.Run("click StopVideo");
         Assert.Equal(0, Play.Get<Slider>("VideoSlider").value);
         Press("PreviousParagraph");

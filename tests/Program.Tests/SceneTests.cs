@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
@@ -99,6 +100,7 @@ public class SceneTests
         Assert.NotNull(Play.Find("PlaySound"));
         Play.Run("click Play");
         Assert.True(source.isPlaying);
+        Assert.True(source.time > 0.1f);
         Play.Run("set SoundTime 0.5");
         Assert.InRange(source.time, 0.5f, 0.55f);
         Play.Run("click Stop");
@@ -116,6 +118,12 @@ public class SceneTests
         Assert.Equal("Page", Play.Text("SoundName"));
         Play.Run("click SoundAutoPlay", "click Replay", "wait 1.2");
         Assert.Equal("Right", Play.Text("SoundName"));
+
+        player.AddToPlayList(new[] { "http://127.0.0.1:1/sound.wav" }, new[] { "Web" });
+        player.StartPlayList();
+        Play.Run("wait 0.1");
+        Assert.True(Play.Logged("Web Sound File not found"));
+        Assert.Null(Play.Find("SoundLoading"));
     }
 
     static GameObject Draw(string mode, float x = 100, float y = 500, float toX = 300, float toY = 400)
@@ -146,7 +154,13 @@ public class SceneTests
         Assert.Equal(new[] { "Line @ 0", "Circle @ 2" }, draw.AllShapesList.Select(s => s.name));
         Play.Run("click DeleteLast", "wait 0.1");
         Assert.Equal(new[] { "Line @ 0" }, draw.AllShapesList.Select(s => s.name));
-        Play.Run("click DeleteAll", "wait 0.1");
+        // A click released within the tenth of a second draws nothing; no shape goes while one is drawn.
+        Play.Run("click Rectangle", "press 100 500", "release 100 500", "wait 0.2", "move 300 400");
+        Assert.Equal(new[] { "Line @ 0" }, draw.AllShapesList.Select(s => s.name));
+        Play.Run("press 100 500", "wait 0.2");
+        Assert.True(Task.Run(() => Play.Run("click DeleteAll")).Wait(5000));
+        Assert.Equal(2, draw.AllShapesList.Count);
+        Play.Run("release 300 400", "click DeleteAll", "wait 0.1");
         Assert.Empty(draw.AllShapesList);
         Assert.Equal(0, Play.Find("DrawBoard").transform.childCount);
 

@@ -109,8 +109,6 @@ public class Ebook : MonoBehaviour
         loadedTempObjects = null;
         Resources.UnloadUnusedAssets();
         UpdateTextPageCounter();
-
-        HideSoundPlayer();
     }
 
     private void UpdateTextPageCounter()

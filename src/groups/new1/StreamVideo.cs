@@ -42,7 +42,6 @@ public class StreamVideo : MonoBehaviour
             yield return waitTime;
 
             
-            break;
 
         }
 
@@ -52,7 +51,7 @@ public class StreamVideo : MonoBehaviour
         Video_Player.Play();
         Audio_Source.Play();
 
-
+        while (!Video_Player.isPlaying) yield return null;
         videoIsStarted = true;
 
 

@@ -168,7 +168,7 @@ public class VideoPlayerCont : MonoBehaviour
     {
         Vid_Slider.value = 0;
         Vid_Slider.interactable = true;
-        if (Video_Paths.Count == 0)
+        if (Video_Paths == null || Video_Paths.Count == 0)
         {
             Debug.Log("***WARNING YOU TYR TO PLAY EMPTY VIDEO LIST****");
             return;
@@ -273,8 +273,6 @@ public class VideoPlayerCont : MonoBehaviour
         while (!Video_Player.isPrepared)
         {
             yield return waitTime;
-            //Break out of the while loop after 1 seconds wait
-            break;
 
         }
 
@@ -305,7 +303,7 @@ public class VideoPlayerCont : MonoBehaviour
 
     void Update()
     {
-        if (hideOnEnd && !Video_Player.isPlaying && videoIsStarted)
+        if (hideOnEnd && !Video_Player.isPlaying && videoIsStarted && videoIsPlaying)
         {
             HideVideo();
         }

@@ -99,8 +99,8 @@ public class DrawShape : MonoBehaviour
                 }
                 else
                 {
-                    CreateNewFreeDrawParentShape(ShapesNames[DrawModID]);
                     SetOnClickPoint();
+                    CreateNewFreeDrawParentShape(ShapesNames[DrawModID]);
                     StartNew_Drawing_Shape();
                 }
                 Debug.Log("Pressed left click.");
@@ -172,7 +172,8 @@ public class DrawShape : MonoBehaviour
     {
         SetOnClickPoint();
         yield return new WaitForSeconds(0.1F);
-        StartNew_Drawing_Shape();
+        if (Input.GetMouseButton(0))
+            StartNew_Drawing_Shape();
     }
 
 
@@ -369,7 +370,7 @@ public class DrawShape : MonoBehaviour
     }
     public void DeleteAllShapes()
     {
-        while (AllShapesList.Count > 0)
+        while (AllShapesList.Count > 0 && !IsDrawing)
         {
             DeleteShape(AllShapesList.Last<GameObject>());
         }
