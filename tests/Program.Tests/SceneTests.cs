@@ -119,6 +119,7 @@ public class SceneTests
         Play.Run("click SoundAutoPlay", "click Replay", "wait 1.2");
         Assert.Equal("Right", Play.Text("SoundName"));
 
+        ActivationTests.Net(false);
         player.AddToPlayList(new[] { "http://127.0.0.1:1/sound.wav" }, new[] { "Web" });
         player.StartPlayList();
         Play.Run("wait 0.1");
