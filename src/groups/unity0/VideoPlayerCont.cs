@@ -18,7 +18,7 @@ public class VideoPlayerCont : MonoBehaviour
     public AudioSource Audio_Source;
 
     private int CurrentVedioID = 0;
-    private List<string> Video_Paths;
+    private List<string> Video_Paths = new List<string>();
 
     bool videoIsStarted = false;
     bool videoIsPlaying = false;
@@ -168,7 +168,7 @@ public class VideoPlayerCont : MonoBehaviour
     {
         Vid_Slider.value = 0;
         Vid_Slider.interactable = true;
-        if (Video_Paths == null || Video_Paths.Count == 0)
+        if (Video_Paths.Count == 0)
         {
             Debug.Log("***WARNING YOU TYR TO PLAY EMPTY VIDEO LIST****");
             return;
