@@ -134,7 +134,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void TheDrawingBoardDrawsInColourAndErases()
+    public async Task TheDrawingBoardDrawsInColourAndErases()
     {
         Play.Scene("InterActive1");
         var draw = Play.Get<DrawShape>("Canvas");
@@ -159,7 +159,7 @@ public class SceneTests
         Play.Run("click Rectangle", "press 100 500", "release 100 500", "wait 0.2", "move 300 400");
         Assert.Equal(new[] { "Line @ 0" }, draw.AllShapesList.Select(s => s.name));
         Play.Run("press 100 500", "wait 0.2");
-        Assert.True(Task.Run(() => Play.Run("click DeleteAll")).Wait(5000));
+        await Task.Run(() => Play.Run("click DeleteAll")).WaitAsync(System.TimeSpan.FromSeconds(5));
         Assert.Equal(2, draw.AllShapesList.Count);
         Play.Run("release 300 400", "click DeleteAll", "wait 0.1");
         Assert.Empty(draw.AllShapesList);
