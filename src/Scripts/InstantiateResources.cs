@@ -34,9 +34,11 @@ public class InstantiateResources : MonoBehaviour
             {
                 IGammeObject= Instantiate(PrefAppGammeObject, parentObject.transform, false) as GameObject;
             }
-           else if (PrefAppName!="" && Resources.Load(PrefAppPath+PrefAppName) != null)
+           else if (PrefAppName!="")
             {
-                IGammeObject = Instantiate(Resources.Load(PrefAppPath+PrefAppName), parentObject.transform, false) as GameObject;
+                Object prefab = Resources.Load(PrefAppPath+PrefAppName);
+                if (prefab != null)
+                    IGammeObject = Instantiate(prefab, parentObject.transform, false) as GameObject;
             }
    
 
