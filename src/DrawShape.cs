@@ -284,8 +284,8 @@ public class DrawShape : MonoBehaviour
         }
         else if (DrawModID == 12)
         {
-            TemporaryShapeWidth = (float)MaskInnerOutOriginalPercentage * (float)TemporaryShapeWidth;
-            TemporaryShapeHight = (float)MaskInnerOutOriginalPercentage * (float)TemporaryShapeHight;
+            TemporaryShapeWidth = MaskInnerOutOriginalPercentage * TemporaryShapeWidth;
+            TemporaryShapeHight = MaskInnerOutOriginalPercentage * TemporaryShapeHight;
 
             if (TemporaryShapeWidth < MaskOutterSize || TemporaryShapeHight < MaskOutterSize)
             {

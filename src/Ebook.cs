@@ -229,12 +229,12 @@ public class Ebook : MonoBehaviour
     private IEnumerator ValueChangeCheck2()
     {
         yield return new WaitForSeconds(2);
-        if (GotoTextField.text.ToString().Length > 0)
+        if (GotoTextField.text.Length > 0)
         {
             Debug.Log("Value Changed");
             try
             {
-                int page = int.Parse(GotoTextField.text.ToString());
+                int page = int.Parse(GotoTextField.text);
                 OpenPage(page);
             }
             catch (System.Exception)

@@ -5,7 +5,7 @@ public class ScreenDim : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     // Update is called once per frame

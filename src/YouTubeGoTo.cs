@@ -36,7 +36,7 @@ public class YouTubeGoTo : MonoBehaviour
         {
         
             //intiate physics chooser buttoms
-            GameObject NewObj = Instantiate(PrefAppForUnitBttn) as GameObject;
+            GameObject NewObj = Instantiate(PrefAppForUnitBttn);
 
             NewObj.GetComponentInChildren<Text>().text = iStaticYouTubeLinks.UnitsNames[i];
 
@@ -50,7 +50,7 @@ public class YouTubeGoTo : MonoBehaviour
             {
 
                 //intiate youtube chooser buttoms
-                GameObject VeiodInUnitBTN = Instantiate(PrefAppForVedioBttn) as GameObject;
+                GameObject VeiodInUnitBTN = Instantiate(PrefAppForVedioBttn);
               
                 VeiodInUnitBTN.GetComponentInChildren<Text>().text = "Part " + (j+1).ToString();
 

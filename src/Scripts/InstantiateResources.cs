@@ -32,7 +32,7 @@ public class InstantiateResources : MonoBehaviour
         {
             if (PrefAppGammeObject!=null)
             {
-                IGammeObject= Instantiate(PrefAppGammeObject, parentObject.transform, false) as GameObject;
+                IGammeObject= Instantiate(PrefAppGammeObject, parentObject.transform, false);
             }
            else if (PrefAppName!="")
             {

@@ -238,7 +238,7 @@ public class StartApp : MonoBehaviour
 
             Trace("----------------UNIT "+(i+1)+" ---->"+ unitsNameArray[i]+" -----> Contain "+ LessonsName2D_List[i].Count() + " Lesson");
 
-            Button Temp_Unit_Boutton = Instantiate(UnitButtonPrefab) as Button;
+            Button Temp_Unit_Boutton = Instantiate(UnitButtonPrefab);
 
             //----- selecet Panel -----
             if (i > WrapUnitsBottonAfter - 1)
@@ -277,7 +277,7 @@ public class StartApp : MonoBehaviour
 
                 Trace("Lesson "+(j+1)+" "+ LessonsName2D_List[i][j]);
 
-                Button Temp_Lesson_Boutton = Instantiate(LessonButtonPrefab) as Button;
+                Button Temp_Lesson_Boutton = Instantiate(LessonButtonPrefab);
 
                 //----- selecet Panel -----
                 if (j > WrapLessonBottonAfter - 1)

@@ -72,13 +72,13 @@ public class TraceMe : MonoBehaviour
     void ActiveCurrentCicel()
     {
         transform.GetChild(CurrentCircleID).gameObject.SetActive(true);
-        SetTransparency(transform.GetChild(CurrentCircleID).GetComponent(typeof(Image)) as Image, 0f);
+        SetTransparency(transform.GetChild(CurrentCircleID).GetComponent<Image>(), 0f);
         transform.GetChild(CurrentCircleID).GetChild(0).gameObject.SetActive(true);
     }
 
     void CurrentCicelDone()
     {
-        SetTransparency(transform.GetChild(CurrentCircleID).GetComponent(typeof(Image)) as Image,1f);
+        SetTransparency(transform.GetChild(CurrentCircleID).GetComponent<Image>(),1f);
         transform.GetChild(CurrentCircleID).GetChild(0).gameObject.SetActive(false);
     }
 

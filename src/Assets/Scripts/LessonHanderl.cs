@@ -481,7 +481,7 @@ public class LessonHanderl : MonoBehaviour
                     string Ans = removeExtraSpaces(Paragraph.Element("Ans" + (NumberOfTextPartesForEachParagraphTEMP + 1)).Value);
                     AnswersTextForParagraphes_2D_List[CurrentParagraph].Add(Ans);
 
-                    int sep_ObjectsCount_Temp = Ans.ToString().Split(new[] { Xml_Seperator }, System.StringSplitOptions.None).Length;
+                    int sep_ObjectsCount_Temp = Ans.Split(new[] { Xml_Seperator }, System.StringSplitOptions.None).Length;
 
                     string RndomIdsForAnsTEMP; //3,2,1,0
                     if (AllParagraphesType_Array[CurrentParagraph] == MCQ_ParagraphKeyWord)
@@ -882,7 +882,7 @@ public class LessonHanderl : MonoBehaviour
     }
     private string[] GetCurrentAnswersArray()
     {
-        string[] ansArray = AnswersTextForParagraphes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID].ToString().Split(new[] { Xml_Seperator }, System.StringSplitOptions.None);
+        string[] ansArray = AnswersTextForParagraphes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID].Split(new[] { Xml_Seperator }, System.StringSplitOptions.None);
         for (int i = 0; i < ansArray.Length; i++)
         {
             Trace("----->The " + i + " Answer is: " + ansArray[i]);
@@ -905,7 +905,7 @@ public class LessonHanderl : MonoBehaviour
         bool SecondRawIsImage = (removeExtraSpaces(TempAnswerArray[SecondRowFirstElementID]) == Xml_is_ImageKeyword) ? true : false;
         Trace("This is: " + RandomIdsForConnectPartes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID]); 
         Trace("Number of parts: " + totalNumber + " ,FirstRawIsImage: " + FirstRawIsImage + " ,SecondRowFirstElementID: " + SecondRowFirstElementID + " ,SecondRawIsImage: " + SecondRawIsImage);
-        string[] RnadomizArray = RandomIdsForConnectPartes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID].ToString().Split(new[] { Xml_Seperator }, System.StringSplitOptions.None);
+        string[] RnadomizArray = RandomIdsForConnectPartes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID].Split(new[] { Xml_Seperator }, System.StringSplitOptions.None);
 
         GenerateConnectTexter(FirstRawIsImage, SecondRawIsImage, SecondRowFirstElementID, TempAnswerArray, RnadomizArray);
         AddConnectText(!FirstRawIsImage, !SecondRawIsImage, SecondRowFirstElementID, TempAnswerArray, RnadomizArray);
@@ -1010,7 +1010,7 @@ public class LessonHanderl : MonoBehaviour
         else
         {
             Trace("You Clicked Connect Button With ID: " + OrginalClickID);
-            string[] TempAnswerArray = RandomIdsForConnectPartes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID].ToString().Split(new[] { Xml_Seperator }, System.StringSplitOptions.None);
+            string[] TempAnswerArray = RandomIdsForConnectPartes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID].Split(new[] { Xml_Seperator }, System.StringSplitOptions.None);
             int ConnectBTNoPerRaw = TempAnswerArray.Length / 2;
 
 
@@ -1197,7 +1197,7 @@ public class LessonHanderl : MonoBehaviour
     }
     private int Get_Radomized_Right_Answer_ID()
     {
-        string[] RndIDsArray = RandomIdsForMCQChoswes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID].ToString().Split(new[] { Xml_Seperator }, System.StringSplitOptions.None);
+        string[] RndIDsArray = RandomIdsForMCQChoswes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID].Split(new[] { Xml_Seperator }, System.StringSplitOptions.None);
         for (int i = 0; i < RndIDsArray.Length; i++)
         {
             if (RndIDsArray[i] == "0")
@@ -1211,7 +1211,7 @@ public class LessonHanderl : MonoBehaviour
     private void SetMCQText()
     {
         string[] AnswersArray = GetCurrentAnswersArray();
-        string[] RndIDsArray = RandomIdsForMCQChoswes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID].ToString().Split(new[] { Xml_Seperator }, System.StringSplitOptions.None);
+        string[] RndIDsArray = RandomIdsForMCQChoswes_2D_List[randomParagraphsIIDsList[CurrentParagraphID]][CurrentSubTextOfParagraphID].Split(new[] { Xml_Seperator }, System.StringSplitOptions.None);
         if (IsImageMCQQestion())
         {
 
@@ -1257,7 +1257,7 @@ public class LessonHanderl : MonoBehaviour
     }
     private void ClickOnCheckMyAnswer()
     {
-        string MyAnsWer = CompleteInputTextField.text.ToString();
+        string MyAnsWer = CompleteInputTextField.text;
         string[] ansArray = GetCurrentAnswersArray();
         Trace("You Click on Check My Answer And your answer is: " + MyAnsWer + " And right answer is: " + ansArray[0]);
 
