@@ -15,7 +15,6 @@ public class Itools : MonoBehaviour
     void Start()
     {
 
-        List<int> numbers = new List<int>();
         SetFullScren(rt);
     }
 

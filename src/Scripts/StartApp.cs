@@ -143,9 +143,8 @@ public class StartApp : MonoBehaviour
     void raedUintXML()
     {
         TextAsset _TextAsset  = Resources.Load(XmlFolder + "/" + unitsDataFileName) as TextAsset;
-        string _Text = _TextAsset.text ;
 
-        XDocument xmlDOC = XDocument.Parse(_Text);
+        XDocument xmlDOC = XDocument.Parse(_TextAsset.text);
 
         Trace("Number of Units: "+xmlDOC.Root.Elements("Unit").Count());
 
@@ -530,10 +529,9 @@ public class StartApp : MonoBehaviour
             Debug.Log(PathFile);
 
 
-            TextAsset _TextAsset  = LessonXMLAset = Resources.Load(PathFile) as TextAsset;
-            string _Text = _TextAsset.text ;
+            LessonXMLAset = Resources.Load(PathFile) as TextAsset;
 
-            XDocument xmlDOC = XDocument.Parse(_Text);
+            XDocument xmlDOC = XDocument.Parse(LessonXMLAset.text);
 
 
             Trace("Yes we found the file");

@@ -1153,7 +1153,7 @@ public class LessonHanderl : MonoBehaviour
     {
         right_AnswersCaseImageObject.gameObject.SetActive(RightAnswer);
         wrog_AnswersCaseImageObject.gameObject.SetActive(!RightAnswer);
-        AudioClip right_wrong_soundCLip = (AudioClip)Resources.Load("audio/rightAns.mp3", typeof(AudioClip));
+        AudioClip right_wrong_soundCLip;
         if (RightAnswer)
         {
             right_wrong_soundCLip = (AudioClip)Resources.Load("audio/rightAns", typeof(AudioClip));
