@@ -1095,8 +1095,8 @@ public class LessonHanderl : MonoBehaviour
         int linesConteiverID = (ComplteConnectCleckidIDOrigianlID.Count / 2) - 1;
         ConnectionLineContainer[linesConteiverID].gameObject.SetActive(true);
         UILineConnector CurntLineConnertor = ConnectionLineContainer[linesConteiverID].gameObject.GetComponent<UILineConnector>();
-        CurntLineConnertor.transforms[0] = ConnectRawImageArray[Object1_ID].gameObject.gameObject.GetComponent<RectTransform>();
-        CurntLineConnertor.transforms[1] = ConnectRawImageArray[Object2_ID].gameObject.gameObject.GetComponent<RectTransform>();
+        CurntLineConnertor.transforms[0] = ConnectRawImageArray[Object1_ID].gameObject.GetComponent<RectTransform>();
+        CurntLineConnertor.transforms[1] = ConnectRawImageArray[Object2_ID].gameObject.GetComponent<RectTransform>();
 
     }
     private void HideAllConnectOutLine()
@@ -1248,7 +1248,7 @@ public class LessonHanderl : MonoBehaviour
     {
         Trace("We show ....COM ICON");
 
-        CompleteAnsPanel.gameObject.gameObject.SetActive(true);
+        CompleteAnsPanel.gameObject.SetActive(true);
     }
     private void ClickOnShowMyAnswer()
     {
@@ -1378,8 +1378,8 @@ public class LessonHanderl : MonoBehaviour
             ConnectionLineContainer[i].gameObject.SetActive(false);
 
             UILineConnector CurntLineConnertor = ConnectionLineContainer[i].gameObject.GetComponent<UILineConnector>();
-            CurntLineConnertor.transforms[0] = DummyPoint0.gameObject.gameObject.GetComponent<RectTransform>(); //Must assnigh to dummy point SINCE IS WAIT TILL THE FINAL FRAME
-            CurntLineConnertor.transforms[1] = DummyPoint1.gameObject.gameObject.GetComponent<RectTransform>();
+            CurntLineConnertor.transforms[0] = DummyPoint0.gameObject.GetComponent<RectTransform>(); //Must assnigh to dummy point SINCE IS WAIT TILL THE FINAL FRAME
+            CurntLineConnertor.transforms[1] = DummyPoint1.gameObject.GetComponent<RectTransform>();
         }
     }
     void HideOrShowOutLine(GameObject GObj, bool Hide)
