@@ -257,14 +257,14 @@ public class DrawShape : MonoBehaviour
     {
         if (DrawModID == 12)
         {
-            float __hightPer = (TemporaryShapeWidth / MaskOutterSize);
-            float __widthPer = (TemporaryShapeHight / MaskOutterSize);
+            float widthPercentage = (TemporaryShapeWidth / MaskOutterSize);
+            float heightPercentage = (TemporaryShapeHight / MaskOutterSize);
 
-            Debug.Log($"$$$$$$$$$$$$ {TemporaryShapeWidth} -  {__hightPer} - {TemporaryShapeHight} - {__widthPer}");
+            Debug.Log($"$$$$$$$$$$$$ {TemporaryShapeWidth} -  {widthPercentage} - {TemporaryShapeHight} - {heightPercentage}");
 
-            float __posX = (start_Local.x - (MaskInnerOutOriginalDistance * __hightPer));
-            float __posY = (start_Local.y + (MaskInnerOutOriginalDistance * __widthPer));
-            Currnt_Shape_pointer_RectTransorm.position = new Vector3(__posX, __posY);
+            float posX = (start_Local.x - (MaskInnerOutOriginalDistance * widthPercentage));
+            float posY = (start_Local.y + (MaskInnerOutOriginalDistance * heightPercentage));
+            Currnt_Shape_pointer_RectTransorm.position = new Vector3(posX, posY);
         }
         else
         {

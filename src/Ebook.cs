@@ -84,7 +84,7 @@ public class Ebook : MonoBehaviour
     void changeWindowsLayOut()
     {
         RectTransform _Porter_RectTransform = Portrate_CurrentPageImage.GetComponent<RectTransform>();
-        AspectRatioFitter _AspectRatioFitter_RectTransform = Portrate_CurrentPageImage.GetComponent<AspectRatioFitter>();
+        AspectRatioFitter _Porter_AspectRatioFitter = Portrate_CurrentPageImage.GetComponent<AspectRatioFitter>();
 
         if (_windows)
         {
@@ -93,7 +93,7 @@ public class Ebook : MonoBehaviour
         }
         else
         {
-            _AspectRatioFitter_RectTransform.aspectMode = AspectRatioFitter.AspectMode.None;
+            _Porter_AspectRatioFitter.aspectMode = AspectRatioFitter.AspectMode.None;
             _Porter_RectTransform.anchorMin = new Vector2(0, 0);
             _Porter_RectTransform.anchorMax = new Vector2(1f, 1f);
         }
@@ -224,9 +224,9 @@ public class Ebook : MonoBehaviour
 
     void ValueChangeCheck()
     {
-        StartCoroutine(ValueChangeCheck2());
+        StartCoroutine(DelayedValueChangeCheck());
     }
-    private IEnumerator ValueChangeCheck2()
+    private IEnumerator DelayedValueChangeCheck()
     {
         yield return new WaitForSeconds(2);
         if (GotoTextField.text.Length > 0)

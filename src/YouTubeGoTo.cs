@@ -30,9 +30,9 @@ public class YouTubeGoTo : MonoBehaviour
     void IntiateResourse()
     {
 
-        int _UnityCount = iStaticYouTubeLinks.UnitsNames.Length;
+        int unitsCount = iStaticYouTubeLinks.UnitsNames.Length;
         // unity list
-        for (int i = 0; i < _UnityCount; i++)
+        for (int i = 0; i < unitsCount; i++)
         {
         
             //intiate physics chooser buttoms

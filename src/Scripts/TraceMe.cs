@@ -86,9 +86,9 @@ public class TraceMe : MonoBehaviour
     {
         if (p_image != null)
         {
-            Color __alpha = p_image.color;
-            __alpha.a = p_transparency;
-            p_image.color = __alpha;
+            Color color = p_image.color;
+            color.a = p_transparency;
+            p_image.color = color;
         }
     }
 

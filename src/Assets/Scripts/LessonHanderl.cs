@@ -686,11 +686,11 @@ public class LessonHanderl : MonoBehaviour
         return (CurrentSubTextOfParagraphID < AllSubTextTXT_2D_List[randomParagraphsIIDsList[CurrentParagraphID]].Count - 1) ? true : false; //CountOfParagraphes start with 1
     }
 
-    private bool IsAtBegainOf_Paragraphs()
+    private bool IsTherePrevious_Paragraphs()
     {
         return (CurrentParagraphID > 0) ? true : false;
     }
-    private bool IsAtBegainOf_SubParagraphs()
+    private bool IsTherePrevious_SubParagraphs()
     {
         return (CurrentSubTextOfParagraphID > 0) ? true : false;
     }
@@ -741,7 +741,7 @@ public class LessonHanderl : MonoBehaviour
 
         WaiteforSoundEnd = false;
 
-        if (IsAtBegainOf_SubParagraphs()) //Check if there another Text in the current paragraph
+        if (IsTherePrevious_SubParagraphs()) //Check if there another Text in the current paragraph
         {
             _TraceBoardControlerContaner.gameObject.SetActive(false);
             CurrentSubTextOfParagraphID--;
@@ -750,7 +750,7 @@ public class LessonHanderl : MonoBehaviour
 
             CurrentIDBeforWating = -1;
         }
-        else if (IsAtBegainOf_Paragraphs()) //Check if there another Pragraph
+        else if (IsTherePrevious_Paragraphs()) //Check if there another Pragraph
         {
             _TraceBoardControlerContaner.gameObject.SetActive(false);
             CurrentParagraphID--;
@@ -861,7 +861,7 @@ public class LessonHanderl : MonoBehaviour
             NextButton.interactable = false;
         }
         //Prev paragraph
-        if (IsAtBegainOf_Paragraphs())
+        if (IsTherePrevious_Paragraphs())
         {
             PrevParagraphButton.interactable = true;
         }
@@ -870,7 +870,7 @@ public class LessonHanderl : MonoBehaviour
             PrevParagraphButton.interactable = false;
         }
         //Prev
-        if (IsAtBegainOf_SubParagraphs())
+        if (IsTherePrevious_SubParagraphs())
         {
             PrevButton.interactable = true;
         }
@@ -1395,11 +1395,11 @@ public class LessonHanderl : MonoBehaviour
     }
     void ChangeBouttonColor(Button BTN, Color clr)
     {
-        ColorBlock DefColorChosesTEXT_BUTONCl = BTN.colors;
-        DefColorChosesTEXT_BUTONCl.normalColor = clr;
-        DefColorChosesTEXT_BUTONCl.pressedColor = clr;
-        DefColorChosesTEXT_BUTONCl.highlightedColor = clr;
-        BTN.colors = DefColorChosesTEXT_BUTONCl;
+        ColorBlock colorBlock = BTN.colors;
+        colorBlock.normalColor = clr;
+        colorBlock.pressedColor = clr;
+        colorBlock.highlightedColor = clr;
+        BTN.colors = colorBlock;
 
     }
 
@@ -1682,14 +1682,14 @@ public class LessonHanderl : MonoBehaviour
             CurntIntArr[i] = excludeNumber;
         }
 
-        int seockCount = 0;
-        while (seockCount < Arrlenght)
+        int filledCount = 0;
+        while (filledCount < Arrlenght)
         {
             tempRan = Random.Range(0, Arrlenght);
             if (!searchInIntArray(CurntIntArr, tempRan))
             {
-                CurntIntArr[seockCount] = tempRan;
-                seockCount++;
+                CurntIntArr[filledCount] = tempRan;
+                filledCount++;
             }
         }
 
