@@ -15,7 +15,6 @@ public class LessonHanderl : MonoBehaviour
     public Canvas MainAppCanvas;
     public Text TraceTXT;
     public SoundPlayer Sound_Player;
-    //New servec_Var
     public GameObject _TraceBoardControlerContaner;
     public TraceBoardControler _TraceBoardControler;
     private StartApp ShareVarMainClass;
@@ -49,11 +48,10 @@ public class LessonHanderl : MonoBehaviour
     private XDocument LessonXml;
     private int UnitID;
     private int lessonID;
-    private string LessonName;         //Tested
-    //New Vars
-    private int CountOfParagraphes;     //Tested
-    private int CurrentParagraphID = 0; //Tested
-    private int CurrentSubTextOfParagraphID = 0; //Tested
+    private string LessonName;
+    private int CountOfParagraphes;
+    private int CurrentParagraphID = 0;
+    private int CurrentSubTextOfParagraphID = 0;
     private int TotalSteps = 0;
     private int CurrentStep = 0;
 
@@ -78,7 +76,7 @@ public class LessonHanderl : MonoBehaviour
 
     //----TEXT  
     public int shiftInAutoPlayInSceond = 5;
-    public Text LessonNameTextObject;     //Tested
+    public Text LessonNameTextObject;
     public Text HeaderTextObject;       //A hyper text Object
     public Text ParegraphSubTextObject; //A hyper text Object
 
@@ -100,7 +98,7 @@ public class LessonHanderl : MonoBehaviour
 
     //----TF
 
-    private int maxButtonNumber;//Tested
+    private int maxButtonNumber;
     public GameObject TF_Panel;
     public Button TrueButton;
     public Button FalseButton;
@@ -195,7 +193,7 @@ public class LessonHanderl : MonoBehaviour
         ConnectCleckidIDOrigianlID = new List<int>();
         ComplteConnectCleckidIDOrigianlID = new List<int>();
 
-        maxButtonNumber = ChoosesImageComponnetArray.Length;//Tested
+        maxButtonNumber = ChoosesImageComponnetArray.Length;
 
         ImageContainerComponent = ImageContainer.gameObject.GetComponent<RawImage>();
         ImageContainerComponent_FullScreen = ImageContainer_FullScreen.gameObject.GetComponent<RawImage>();
@@ -211,13 +209,12 @@ public class LessonHanderl : MonoBehaviour
         OrigianlSubTextWidth = ParegraphSubTextObject.GetComponent<RectTransform>().rect.width;
         OrignalPicHight = ImageContainer.GetComponent<RectTransform>().rect.height;
 
-        //Tested
         DefColorChosesTEXT_BUTON = new Color(0.9f, 0.6f, 0.1f);
         RightColorChosesTEXT_BUTON = new Color(0f, 0.61f, 0f, 1f);
         WrongColorChosesTEXT_BUTON = new Color(0.8901961f, 0f, 0f, 1f);
 
-        ChoosesTextBTN_CompArray = new Button[maxButtonNumber];//Tested
-        for (int i = 0; i < ChoosesTextBTN_CompArray.Length; i++)//Tested
+        ChoosesTextBTN_CompArray = new Button[maxButtonNumber];
+        for (int i = 0; i < ChoosesTextBTN_CompArray.Length; i++)
         {
             ChoosesTextBTN_CompArray[i] = ChoosesTextBTNArray[i].gameObject.GetComponent<Button>();
         }
@@ -292,27 +289,26 @@ public class LessonHanderl : MonoBehaviour
 
     void AddButtonListener()
     {
-        //Tested
         NextButton.onClick.AddListener(() => { NextParagraph(); });
         PrevButton.onClick.AddListener(() => { PrevParagraph(); });
-        NextParagraphButton.onClick.AddListener(() => { SkipForwardSubParagraphs(); }); //Tested
-        PrevParagraphButton.onClick.AddListener(() => { SkipBackSubParagraphs(); });  //Tested
+        NextParagraphButton.onClick.AddListener(() => { SkipForwardSubParagraphs(); });
+        PrevParagraphButton.onClick.AddListener(() => { SkipBackSubParagraphs(); });
 
 
         //TF
-        TrueButton.onClick.AddListener(() => { ClickOnTrueBoutton(); });//Tested
-        FalseButton.onClick.AddListener(() => { ClickOnFalseBoutton(); });//Tested
+        TrueButton.onClick.AddListener(() => { ClickOnTrueBoutton(); });
+        FalseButton.onClick.AddListener(() => { ClickOnFalseBoutton(); });
 
 
 
         //Complete
-        ShowMyAnsweButton.onClick.AddListener(() => { ClickOnShowMyAnswer(); });//Tested
-        CheckMyAnsweButton.onClick.AddListener(() => { ClickOnCheckMyAnswer(); });//Tested
+        ShowMyAnsweButton.onClick.AddListener(() => { ClickOnShowMyAnswer(); });
+        CheckMyAnsweButton.onClick.AddListener(() => { ClickOnCheckMyAnswer(); });
 
         for (int q = 0; q < ChoosesTextBTN_CompArray.Length; q++)
         {
             int temp = q + 1;
-            ChoosesTextBTN_CompArray[q].onClick.AddListener(() => { ClickOnMCQBoutton(temp); });//Tested
+            ChoosesTextBTN_CompArray[q].onClick.AddListener(() => { ClickOnMCQBoutton(temp); });
         }
 
         //MCQ
@@ -321,7 +317,7 @@ public class LessonHanderl : MonoBehaviour
         for (int q = 0; q < ChoRawImageBTNsArray.Length; q++)
         {
             int temp = q + 1;
-            ChoRawImageBTNsArray[q].onClick.AddListener(() => { ClickOnMCQBoutton(temp); });//Tested
+            ChoRawImageBTNsArray[q].onClick.AddListener(() => { ClickOnMCQBoutton(temp); });
         }
 
 
@@ -329,7 +325,7 @@ public class LessonHanderl : MonoBehaviour
         for (int q = 0; q < ConnectRawImageArray.Length; q++)
         {
             int temp = q + 1;
-            ConnectRawImageArray[q].gameObject.GetComponent<Button>().onClick.AddListener(() => { ClickOnConnectBoutton(temp); });//Tested
+            ConnectRawImageArray[q].gameObject.GetComponent<Button>().onClick.AddListener(() => { ClickOnConnectBoutton(temp); });
         }
     }
 
@@ -340,20 +336,19 @@ public class LessonHanderl : MonoBehaviour
 
 
 
-        //Tested
         NextButton.onClick.RemoveListener(() => { NextParagraph(); });
         PrevButton.onClick.RemoveListener(() => { PrevParagraph(); });
-        NextParagraphButton.onClick.RemoveListener(() => { SkipForwardSubParagraphs(); }); //Tested
-        PrevParagraphButton.onClick.RemoveListener(() => { SkipBackSubParagraphs(); });  //Tested
+        NextParagraphButton.onClick.RemoveListener(() => { SkipForwardSubParagraphs(); });
+        PrevParagraphButton.onClick.RemoveListener(() => { SkipBackSubParagraphs(); });
 
 
         //TF
-        TrueButton.onClick.RemoveListener(() => { ClickOnTrueBoutton(); });//Tested
-        FalseButton.onClick.RemoveListener(() => { ClickOnFalseBoutton(); });//Tested
+        TrueButton.onClick.RemoveListener(() => { ClickOnTrueBoutton(); });
+        FalseButton.onClick.RemoveListener(() => { ClickOnFalseBoutton(); });
 
 
 
-        //Complete AND Tested
+        //Complete
         NextButton.onClick.RemoveAllListeners();
         PrevButton.onClick.RemoveAllListeners();
         NextParagraphButton.onClick.RemoveAllListeners();
@@ -365,11 +360,11 @@ public class LessonHanderl : MonoBehaviour
         for (int q = 0; q < ChoosesTextBTN_CompArray.Length; q++)
         {
             int temp = q + 1;
-            ChoosesTextBTN_CompArray[q].onClick.RemoveListener(() => { ClickOnMCQBoutton(temp); });//Tested
+            ChoosesTextBTN_CompArray[q].onClick.RemoveListener(() => { ClickOnMCQBoutton(temp); });
             ChoosesTextBTN_CompArray[q].onClick.RemoveAllListeners();
         }
-        ShowMyAnsweButton.onClick.RemoveListener(() => { ClickOnShowMyAnswer(); });//Tested
-        CheckMyAnsweButton.onClick.RemoveListener(() => { ClickOnCheckMyAnswer(); });//Tested
+        ShowMyAnsweButton.onClick.RemoveListener(() => { ClickOnShowMyAnswer(); });
+        CheckMyAnsweButton.onClick.RemoveListener(() => { ClickOnCheckMyAnswer(); });
         ShowMyAnsweButton.onClick.RemoveAllListeners();
         CheckMyAnsweButton.onClick.RemoveAllListeners();
 
@@ -382,7 +377,7 @@ public class LessonHanderl : MonoBehaviour
         for (int q = 0; q < ChoosesTextBTN_CompArray.Length; q++)
         {
             int temp = q + 1;
-            ChoRawImageBTNsArray[q].onClick.RemoveListener(() => { ClickOnMCQBoutton(temp); });//Tested
+            ChoRawImageBTNsArray[q].onClick.RemoveListener(() => { ClickOnMCQBoutton(temp); });
             ChoRawImageBTNsArray[q].onClick.RemoveAllListeners();
         }
 
@@ -391,17 +386,17 @@ public class LessonHanderl : MonoBehaviour
         for (int q = 0; q < ConnectRawImageArray.Length; q++)
         {
             int temp = q + 1;
-            ConnectRawImageArray[q].gameObject.GetComponent<Button>().onClick.RemoveListener(() => { ClickOnConnectBoutton(temp); });//Tested
+            ConnectRawImageArray[q].gameObject.GetComponent<Button>().onClick.RemoveListener(() => { ClickOnConnectBoutton(temp); });
             ConnectRawImageArray[q].gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
         }
     }
 
     private void readLessonXmlFile()
     {
-        //Number of units in the file TESTED
+        //Number of units in the file
         Trace("Number of Units: " + LessonXml.Root.Elements("Paragraph").Count());
 
-        //Total number of paragrpahs TESTED
+        //Total number of paragrpahs
         Trace("Total Paragraph Count: " + LessonXml.Root.Elements("Paragraph").Count());
 
 
@@ -579,7 +574,7 @@ public class LessonHanderl : MonoBehaviour
     //--------------
     private void SetUpScreen()
     {
-        //Topic Name Tested
+        //Topic Name
 
         if (Unit_name == LessonName || LessonName == "" || LessonName == null || LessonName == " " || LessonName == "  " || LessonName == "    ")
 
@@ -591,8 +586,8 @@ public class LessonHanderl : MonoBehaviour
             LessonNameTextObject.text = Unit_name + "  " + LessonName;
         }
 
-        CurrentParagraphID = 0; //Tested
-        CurrentSubTextOfParagraphID = 0; //Tested
+        CurrentParagraphID = 0;
+        CurrentSubTextOfParagraphID = 0;
 
         CurrentStep = 1;
 
@@ -622,7 +617,7 @@ public class LessonHanderl : MonoBehaviour
         Trace("AllSubTextTXT_2D_List in the current paragraph: " + AllSubTextTXT_2D_List[randomParagraphsIIDsList[CurrentParagraphID]].Count);
 
         WaiteforSoundEnd = false;
-        if (IsThereMore_SubPragraphs()) //Check if there another Text in the current paragraph TESTED
+        if (IsThereMore_SubPragraphs()) //Check if there another Text in the current paragraph
         {
             _TraceBoardControlerContaner.gameObject.SetActive(false);
             CurrentSubTextOfParagraphID++;
@@ -632,7 +627,7 @@ public class LessonHanderl : MonoBehaviour
             CurrentIDBeforWating = -1;
 
         }
-        else if (IsThereMore_Pragraphs()) //Check if there another Pragraph TESTED
+        else if (IsThereMore_Pragraphs()) //Check if there another Pragraph
         {
             _TraceBoardControlerContaner.gameObject.SetActive(false);
             CurrentParagraphID++;
@@ -1582,9 +1577,9 @@ public class LessonHanderl : MonoBehaviour
             UnitID = 0;
 
             lessonID = 0;
-            LessonName = "";   //Tested
+            LessonName = "";
             RemoveBouttonListener();
-            CountOfParagraphes = 0;  //Tested
+            CountOfParagraphes = 0;
 
             TotalSteps = 0;
 
